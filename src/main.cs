@@ -49,7 +49,7 @@ namespace GARROLIN
 		{
 			InitializeComponent();
 			// The saved unit is read from the user's documents folder. A first line of "C" selects
-			// Celsius; anything else selects Fahrenheit. Read errors are ignored and leave the
+			// Celsius; anything else selects Fahrenheit. An empty file and read errors leave the
 			// designer default, Celsius.
 			if(File.Exists(Environment.GetFolderPath(
 		        System.Environment.SpecialFolder.Personal)+"\\VALDEDEX_TEMPCFG_set.ini")){
@@ -58,7 +58,7 @@ namespace GARROLIN
 		                System.Environment.SpecialFolder.Personal)+"\\VALDEDEX_TEMPCFG_set.ini"
 			                                  , FileMode.Open,FileAccess.Read);
 					StreamReader f1 = new StreamReader(s1,false);
-					if(f1.ReadLine().Equals("C")){
+					if((f1.ReadLine() ?? "C").Equals("C")){
 						// Changing the check state raises cRadioButton_CheckedChanged, which
 						// updates the unit labels to match.
 						cRadioButton.Checked = true;
@@ -252,7 +252,9 @@ namespace GARROLIN
 									// this value.
 									this.TEMPLabel.Text = getFormatedStr(parameters[7],(byte)((parameters[16]>>8)&0xff))+"C";
 								}else{
-									var tmpTemp=parameters[7] / (double)100 * (double)1.8 + (double)32;
+									// Scaled as in the Celsius branch: the mask keeps the divisor and
+									// decimal flags and drops the unit suffix.
+									var tmpTemp=Double.Parse(getFormatedStr(parameters[7],(byte)((parameters[16]>>8)&0x62)),new CultureInfo("en-US")) * (double)1.8 + (double)32;
 									this.TEMPLabel.Text = tmpTemp.ToString ("f1") + "°F";	
 								}
 							}
