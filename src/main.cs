@@ -232,7 +232,7 @@ namespace GARROLIN
 								gateWayType = parameters[14];
 								setGateWayType(gateWayType);	
 							}else{
-								setGateWayType(0);
+								setGateWayType((int)gateWayTypes.CO2);
 								writeButton.Enabled=true;
 							}
 							getFormatedStr(parameters[7],(byte)((parameters[16]>>8)&0xff));
