@@ -204,14 +204,12 @@ namespace GARROLIN
 						if (cRadioButton.Checked) {
 							// Limits arrive as hundredths of a degree Celsius. For example, 2350
 							// is shown as 23.5°C.
-							this.HiTempAlarmLabel.Text = (parameters[14] / (double)100).ToString ("f1") + "°C";
-							this.LoTempAlarmLabel.Text = (parameters[15] / (double)100).ToString ("f1") + "°C";
+							this.HiTempAlarmLabel.Text = (parameters[14] / 100.0).ToString ("f1") + "°C";
+							this.LoTempAlarmLabel.Text = (parameters[15] / 100.0).ToString ("f1") + "°C";
 						} else {
 							// Example: 2350 gives 23.5 * 1.8 + 32 = 74.3°F.
-							var tmpTemp=parameters[14] / (double)100 * (double)1.8 + (double)32;
-							this.HiTempAlarmLabel.Text =tmpTemp.ToString ("f1") + "°F";
-							tmpTemp = parameters[15] / (double)100 * (double)1.8 + (double)32;
-							this.LoTempAlarmLabel.Text =tmpTemp.ToString ("f1") + "°F";
+							this.HiTempAlarmLabel.Text = (parameters[14] / 100.0 * 1.8 + 32).ToString ("f1") + "°F";
+							this.LoTempAlarmLabel.Text = (parameters[15] / 100.0 * 1.8 + 32).ToString ("f1") + "°F";
 						}
 					}
 					readSequence++;
@@ -254,8 +252,8 @@ namespace GARROLIN
 								}else{
 									// Scaled as in the Celsius branch: the mask keeps the divisor and
 									// decimal flags and drops the unit suffix.
-									var tmpTemp=Double.Parse(getFormatedStr(parameters[7],(byte)((parameters[16]>>8)&0x62)),new CultureInfo("en-US")) * (double)1.8 + (double)32;
-									this.TEMPLabel.Text = tmpTemp.ToString ("f1") + "°F";	
+									this.TEMPLabel.Text = (Double.Parse(getFormatedStr(parameters[7],(byte)((parameters[16]>>8)&0x62)),
+										new CultureInfo("en-US")) * 1.8 + 32).ToString ("f1") + "°F";
 								}
 							}
 							
@@ -357,7 +355,7 @@ namespace GARROLIN
 					tb.ForeColor=System.Drawing.Color.Red;
 				}
 			}
-			return (short)value;
+			return value;
 		}
 		
 		void writeButton_Click(object sender, EventArgs e)
