@@ -287,20 +287,20 @@ namespace GARROLIN
 		/// /16.375, 3: /163.02, otherwise none). Bit 1 means two implied decimals. Bits 2-4 choose
 		/// the unit suffix.
 		/// </summary>
-		string getFormatedStr(short x, byte _case){
+		string getFormatedStr(short x, byte flags){
 			string str;
 			short tempval;
-			if(((_case&0x60)>>5)==1){
+			if(((flags&0x60)>>5)==1){
 				tempval = (short)(x/10);
-			}else if(((_case&0x60)>>5)==2){
+			}else if(((flags&0x60)>>5)==2){
 				tempval = (short)(x/16.375);
-			}else if(((_case&0x60)>>5)==3){
+			}else if(((flags&0x60)>>5)==3){
 				tempval = (short)(x/163.02);
 			}else{
 				tempval = x;
 			}
 			short dec = tempval;
-			if((_case&0x2)==0x2){
+			if((flags&0x2)==0x2){
 				bool negative = dec<0;
 				tempval = (short)(tempval/100);
 				dec = (short)Math.Abs(dec - (tempval*100));
@@ -318,15 +318,15 @@ namespace GARROLIN
 			}else{
 				str = (tempval.ToString());
 			}
-			if(((_case&0x1C)>>2)==1){
+			if(((flags&0x1C)>>2)==1){
 				str+="°";
-			}else if(((_case&0x1C)>>2)==2){
+			}else if(((flags&0x1C)>>2)==2){
 				str+="°";
-			}else if(((_case&0x1C)>>2)==3){
+			}else if(((flags&0x1C)>>2)==3){
 				str+="V";
-			}else if(((_case&0x1C)>>2)==4){
+			}else if(((flags&0x1C)>>2)==4){
 				str+=" ppm";
-			}else if(((_case&0x1C)>>2)==5){
+			}else if(((flags&0x1C)>>2)==5){
 				str+="%";
 			}
 			
