@@ -54,18 +54,18 @@ namespace GARROLIN
 			if(File.Exists(Environment.GetFolderPath(
 		        System.Environment.SpecialFolder.Personal)+"\\VALDEDEX_TEMPCFG_set.ini")){
 				try{
-					FileStream s1 = new FileStream(Environment.GetFolderPath(
+					FileStream unitStream = new FileStream(Environment.GetFolderPath(
 		                System.Environment.SpecialFolder.Personal)+"\\VALDEDEX_TEMPCFG_set.ini"
 			                                  , FileMode.Open,FileAccess.Read);
-					StreamReader f1 = new StreamReader(s1,false);
-					if((f1.ReadLine() ?? "C").Equals("C")){
+					StreamReader unitReader = new StreamReader(unitStream,false);
+					if((unitReader.ReadLine() ?? "C").Equals("C")){
 						// Changing the check state raises cRadioButton_CheckedChanged, which
 						// updates the unit labels to match.
 						cRadioButton.Checked = true;
 					}else{
 						fRadioButton.Checked = true;
 					}
-					s1.Close();
+					unitStream.Close();
 				}catch{}
 			}
 			
@@ -87,17 +87,17 @@ namespace GARROLIN
 			// earlier content.
 			mb.Close();
 			//	1. Create the File stream if it doesnt exist.
-			FileStream fs_f = new FileStream(Environment.GetFolderPath(
+			FileStream unitStream = new FileStream(Environment.GetFolderPath(
 		        System.Environment.SpecialFolder.Personal)+"\\VALDEDEX_TEMPCFG_set.ini", FileMode.Create,FileAccess.Write);
 
 			//	2.Write to the File.
-			StreamWriter w_f = new StreamWriter(fs_f);
+			StreamWriter unitWriter = new StreamWriter(unitStream);
 			if(cRadioButton.Checked){
-				w_f.WriteLine("C");
+				unitWriter.WriteLine("C");
 			}else{
-				w_f.WriteLine("F");
+				unitWriter.WriteLine("F");
 			}
-			w_f.Close();
+			unitWriter.Close();
 		}
 		
 		void portComboBox_Click(object sender, EventArgs e)
