@@ -86,11 +86,9 @@ namespace GARROLIN
 			// The port is closed before the unit file is rewritten. FileMode.Create replaces any
 			// earlier content.
 			mb.Close();
-			//	1. Create the File stream if it doesnt exist.
 			FileStream unitStream = new FileStream(Environment.GetFolderPath(
 		        System.Environment.SpecialFolder.Personal)+"\\VALDEDEX_TEMPCFG_set.ini", FileMode.Create,FileAccess.Write);
 
-			//	2.Write to the File.
 			StreamWriter unitWriter = new StreamWriter(unitStream);
 			if(cRadioButton.Checked){
 				unitWriter.WriteLine("C");
